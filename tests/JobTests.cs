@@ -98,6 +98,8 @@ public class JobTests
         Assert.True(bar.transform.localScale.x > 70);
         Play(1);
         Near(new Vector3(40, 1, 1), bar.transform.localScale);
+        Play(1);
+        Assert.True(bar.transform.localScale.x > 40);
     }
 
     [Fact]
