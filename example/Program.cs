@@ -84,7 +84,7 @@ public static class Program
         while((line = Console.ReadLine()) != null)
         {
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if(words.Length == 0 || !int.TryParse(words[0], out int frames)) continue;
+            if(!int.TryParse(words.FirstOrDefault(), out int frames)) continue;
             Input.keys.Clear();
             Input.buttons.Clear();
             Input.mouseX = 0;
@@ -124,7 +124,7 @@ public static class Program
         }
         foreach(GameObject nodes in GameObject.FindGameObjectsWithTag("Main Spheres"))
         {
-            for(int i = 0; i < scene.surface.GetComponent<MeshFilter>().mesh.vertices.Length; i++)
+            for(int i = 0; i < 9; i++)
             {
                 Transform node = nodes.transform.GetChild(i);
                 Vector3 velocity = node.GetComponent<Rigidbody>().velocity;

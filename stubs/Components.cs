@@ -62,13 +62,12 @@ public class MeshRenderer : Component
 {
 }
 
-// Casts from a fixed 800x600 screen.
 public class Camera : Behaviour
 {
     public bool orthographic;
     public float orthographicSize = 5;
 
-    public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+    public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").FirstOrDefault()?.GetComponent<Camera>();
 
     public Ray ScreenPointToRay(Vector3 pos)
     {

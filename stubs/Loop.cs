@@ -53,7 +53,7 @@ public static class Time
     public static float deltaTime { get; internal set; }
 }
 
-// The host's side: one frame in Unity's order, over copies, since scripts add and destroy during it.
+// The host's side: one frame in Unity's order.
 public static class PlayerLoop
 {
     internal static readonly List<GameObject> objects = new();
@@ -62,7 +62,6 @@ public static class PlayerLoop
 
     internal static List<T> All<T>() => objects.SelectMany(o => o.components).OfType<T>().ToList();
 
-    // Empties the scene and the input.
     public static void Clear()
     {
         objects.Clear();
