@@ -41,12 +41,12 @@ public static class Program
         scene.camera.transform.Rotate(90, 0, 0, Space.World);
         scene.camera.transform.SetParent(scene.rig.transform);
 
-        // The click surface on layer 10; its mesh is a 3 by 3 grid, one unit apart.
+        // The click surface on layer 10; its mesh is a 3 by 3 grid, one unit apart once scaled.
         scene.surface = Make(0, 0, 0);
         scene.surface.layer = 10;
         scene.surface.transform.localScale = new Vector3(6, 0.1f, 6);
         scene.surface.AddComponent<BoxCollider>();
-        scene.surface.AddComponent<MeshFilter>().mesh = new Mesh { vertices = Enumerable.Range(0, 9).Select(i => new Vector3(i % 3 - 1, 0, i / 3 - 1)).ToArray() };
+        scene.surface.AddComponent<MeshFilter>().mesh = new Mesh { vertices = Enumerable.Range(0, 9).Select(i => new Vector3((i % 3 - 1) / 6f, 0, (i / 3 - 1) / 6f)).ToArray() };
         scene.surface.AddComponent<Grid>().mySphere = scene.node;
         scene.surface.AddComponent<createGrid>();
 

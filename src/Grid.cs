@@ -30,12 +30,11 @@ public class Grid : MonoBehaviour
         //Instantiate spheres everywhere where there is points
         foreach(Vector3 vert in verts)
         {
-            // Vertices are in mesh local space; only the object's position is added, so rotation
-            // and scale of this object are ignored.
-            GameObject currentNode = Instantiate(mySphere, vert + transform.position, Quaternion.identity, SphereHandler.transform);
+            // Vertices are in mesh local space.
+            GameObject currentNode = Instantiate(mySphere, transform.TransformPoint(vert), Quaternion.identity, SphereHandler.transform);
             // The twin keeps its rigidbody but loses its renderer and filter below, acting only as
             // the spring's other end.
-            GameObject currentSpringSphere = Instantiate(mySphere, vert + transform.position, Quaternion.identity, SpringSphereHandler.transform);
+            GameObject currentSpringSphere = Instantiate(mySphere, transform.TransformPoint(vert), Quaternion.identity, SpringSphereHandler.transform);
             // The prefab must carry a SpringJoint and Rigidbody, or the lines below throw.
             SpringJoint thisSpringSphereJoint = currentNode.GetComponent<SpringJoint>();
             Destroy(currentSpringSphere.GetComponent<MeshRenderer>());

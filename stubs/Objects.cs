@@ -165,6 +165,8 @@ public class Transform : Component
         set => localRotation = parent == null ? value : new Quaternion { value = parent.rotation.inverse.value * value.value };
     }
 
+    public Vector3 TransformPoint(Vector3 point) => position + rotation.Turn(new Vector3(point.N * localScale.N));
+
     public Vector3 forward => rotation.Turn(Vector3.forward);
 
     public void Translate(Vector3 translation, Space relativeTo)

@@ -106,13 +106,14 @@ public class JobTests
     public void GridMakesASpringHeldNodeAndATwinForEachVertex()
     {
         scene.surface.transform.position = new Vector3(2, 0, 0);
+        scene.surface.transform.Rotate(0, 90, 0, Space.World);
         Play(1);
         Vector3[] vertices = scene.surface.GetComponent<MeshFilter>().mesh.vertices;
         Transform nodes = Tagged("Main Spheres")[0].transform, twins = Tagged("Spring Spheres")[0].transform;
         for(int i = 0; i < vertices.Length; i++)
         {
             GameObject node = nodes.GetChild(i).gameObject, twin = twins.GetChild(i).gameObject;
-            Near(vertices[i] + new Vector3(2, 0, 0), node.transform.position);
+            Near(new Vector3(2 + 6 * vertices[i].z, 0, -6 * vertices[i].x), node.transform.position);
             Assert.NotNull(node.GetComponent<MeshRenderer>());
             Assert.Null(twin.GetComponent<MeshRenderer>());
             Assert.Null(twin.GetComponent<MeshFilter>());
