@@ -13,7 +13,7 @@ public class SpawnBoxCollider : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        BoxColliderInstance = Instantiate(rectMesh, transform.position, transform.localRotation);
+        BoxColliderInstance = Instantiate(rectMesh, transform.position, transform.rotation);
         // The new tag differs from the prime tag, so BoxColliderExpansion on the copy will run its
         // expansion path.
         BoxColliderInstance.tag = "Box Collider Expansion";

@@ -150,7 +150,7 @@ public class Transform : Component
     internal Transform parent;
     internal readonly List<Transform> children = new();
     private Vector3 localPosition;
-    public Quaternion localRotation = Quaternion.identity;
+    private Quaternion localRotation = Quaternion.identity;
     public Vector3 localScale = new Vector3(1, 1, 1);
 
     public Vector3 position

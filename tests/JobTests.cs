@@ -89,9 +89,13 @@ public class JobTests
     [Fact]
     public void TheSpawnerMakesOneBarThatGrowsAndSnapsBackWhenItsSlowdownReaches3()
     {
+        Transform turned = new GameObject().transform;
+        scene.spawner.transform.SetParent(turned);
+        turned.Rotate(0, 90, 0, Space.World);
         Play(1);
         GameObject bar = Assert.Single(Tagged("Box Collider Expansion"));
         Assert.Same(bar.transform, scene.spawner.transform.GetChild(0));
+        Near(Vector3.right, bar.transform.forward);
         Play(1);
         Near(new Vector3(42, 3, 3), bar.transform.localScale);
         Play(19);
