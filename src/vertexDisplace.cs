@@ -31,7 +31,7 @@ public class vertexDisplace : MonoBehaviour
         {
             // Speed falls as the ring grows: with defaults and radius 0.9, 1/(0.9+0.1) = 1 unit
             // per second; the offset keeps a near-zero radius from giving a huge value.
-            rgdbody.velocity = new Vector3(0,sphereVertexSpeed/(collision.GetComponent<SphereCollider>().radius + sphereVelocityOffset),0);;
+            rgdbody.velocity = new Vector3(0,sphereVertexSpeed/(collision.GetComponent<SphereCollider>().radius + sphereVelocityOffset),0);
         }
         else if(collision.CompareTag("Box Collider Expansion"))
         {
