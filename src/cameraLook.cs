@@ -61,8 +61,8 @@ public class cameraLook : MonoBehaviour
         }
         else{
 
-            if(Input.GetKey(KeyCode.Q)) transform.GetChild(0).Translate(-moveSpeed * transform.GetChild(0).transform.forward * Time.deltaTime, Space.World);
-            if(Input.GetKey(KeyCode.E)) transform.GetChild(0).Translate(moveSpeed * transform.GetChild(0).transform.forward * Time.deltaTime, Space.World);
+            if(Input.GetKey(KeyCode.Q)) transform.GetChild(0).Translate(-moveSpeed * transform.GetChild(0).forward * Time.deltaTime, Space.World);
+            if(Input.GetKey(KeyCode.E)) transform.GetChild(0).Translate(moveSpeed * transform.GetChild(0).forward * Time.deltaTime, Space.World);
 
         }
 
