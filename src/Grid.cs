@@ -39,11 +39,11 @@ public class Grid : MonoBehaviour
             SpringJoint thisSpringSphereJoint = currentNode.GetComponent<SpringJoint>();
             Destroy(currentSpringSphere.GetComponent<MeshRenderer>());
             Destroy(currentSpringSphere.GetComponent<MeshFilter>());
-            Rigidbody debugBod = currentSpringSphere.GetComponent<Rigidbody>();
+            Rigidbody springSphereBody = currentSpringSphere.GetComponent<Rigidbody>();
             // Anchor 5 units below the visible sphere, in its local space.
             thisSpringSphereJoint.anchor = new Vector3(0,-5,0);
             thisSpringSphereJoint.axis = upAxis;
-            thisSpringSphereJoint.connectedBody = debugBod;
+            thisSpringSphereJoint.connectedBody = springSphereBody;
             
 
 
